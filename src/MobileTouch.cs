@@ -114,7 +114,6 @@ public class MobileTouch : MonoBehaviour {
 		EasyTouch.On_SwipeStart2Fingers += On_Swipe_Start;
 		EasyTouch.On_SwipeEnd2Fingers += On_Swipe_End;
 
-		EasyTouch.On_Swipe2Fingers += On_Swipe;
 
 
 		EasyTouch.On_SimpleTap += EasyTouch_On_SimpleTap;

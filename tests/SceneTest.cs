@@ -13,6 +13,7 @@ public abstract class SceneTest
 	{
 		foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
 			GameObject.Destroy(go);
+		EasyTouch.Frame();
 		Make("Main Camera", "MainCamera").AddComponent<Camera>().transform.position = new Vector3(0, 1, -10);
 	}
 
@@ -35,4 +36,8 @@ public abstract class SceneTest
 		Assert.Equal(want.y, got.y, 3);
 		Assert.Equal(want.z, got.z, 3);
 	}
+
+	// One frame with these fingers down, given as x, y pairs.
+	protected static void Touch(params float[] xy) =>
+		EasyTouch.Frame(Enumerable.Range(0, xy.Length / 2).Select(i => new Vector2(xy[2 * i], xy[2 * i + 1])).ToArray());
 }
