@@ -7,7 +7,7 @@ using UnityEngine;
 
 const string commands = "commands: figure NAME TAG SCALE | model | touch X Y [X2 Y2] | up | click X Y"
 	+ " | send NAME METHOD [NUMBER] | active NAME 0|1 | destroy NAME | world X Y";
-Make("AR Camera", "ARCamera");
+Make("AR Camera", "ARCamera").transform.position = new Vector3(0, 1, -10);
 Make("Main Camera", "MainCamera").AddComponent<Camera>().transform.position = new Vector3(0, 1, -10);
 string[] a = null;
 string line;
