@@ -14,7 +14,7 @@ public class GestureJobTests : SceneTest
 		GameObject a = Figure(), b = Figure();
 		foreach (var (x, chosen, other) in new[] { (400, a, b), (340, b, a), (100, b, a) })
 		{
-		Touch(x, 300); Touch();
+			Touch(x, 300); Touch();
 			Assert.All(new[] { a, b }, f => Assert.Same(chosen, f.GetComponent<MobileTouch>().selectedGameObject));
 			Assert.False(chosen.GetComponent<BoxCollider>().enabled);
 			Assert.True(other.GetComponent<BoxCollider>().enabled);
