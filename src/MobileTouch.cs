@@ -200,7 +200,7 @@ public class MobileTouch : MonoBehaviour {
 			
 			// The picked figure's collider is switched off while all other figures' colliders come
 			// back on, so only one figure is disabled at a time.
-			if(go != null) { selectedGameObject = go;
+			if(go != null && go.GetComponent<MobileTouch>() != null) { selectedGameObject = go;
 				selectedGameObject.GetComponent<BoxCollider>().enabled = false;
 				EnableOtherGameObjectersCollider ();
 			}
