@@ -34,7 +34,7 @@ public class MobileTouch : MonoBehaviour {
 			
 		}
 		
-		BoxCollider boxCollider = this.gameObject.AddComponent<BoxCollider>() as BoxCollider;
+		BoxCollider boxCollider = this.gameObject.AddComponent<BoxCollider>();
 		Debug.Log ("[人像GOTAG]="+this.gameObject.tag);
 		// The collider is sized in the model's local units. Meshes tagged MeshWithoutScale are
 		// small, so they get a 16.5 x 50 box, while the others get a 1000 x 3000 box. Each box is
@@ -55,7 +55,6 @@ public class MobileTouch : MonoBehaviour {
 			// alternate around the centre at 0.8 spacing: 0, -0.8, 0.8, -1.6, 1.6. A sixth or
 			// later figure gets x = 0.
 			int currentIndex = arrayList.Count - 1;
-			int size = arrayList.Count;
 			float k = 0.8f;
 			float x = 0.0f;
 			if (currentIndex == 0){
