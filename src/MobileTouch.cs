@@ -146,8 +146,7 @@ public class MobileTouch : MonoBehaviour {
 	/// </summary>
 	void EasyTouch_On_SimpleTap(Gesture gesture){
 
-		GameObject gameObjectTemp =  gesture.pickedObject;
-		Debug.Log ("[On_Swipe_Start]:"+gameObjectTemp);
+		Debug.Log ("[On_Swipe_Start]:"+gesture.pickedObject);
 
 	}//EasyTouch_On_SimpleTap end
 
@@ -255,10 +254,9 @@ public class MobileTouch : MonoBehaviour {
 		// Upward movement stops once the figure is above y 2.4; downward movement is never
 		// limited.
 		step = this.transform.position.y > 2.4 && step > 0 ? 0 : step;
-		float y = step;
 
 
-		Vector3 pos3 = new Vector3 (-offset.x / 120, step, -y);
+		Vector3 pos3 = new Vector3 (-offset.x / 120, step, -step);
 
 
 		this.transform.Translate (pos3, Space.World);
@@ -321,7 +319,6 @@ public class MobileTouch : MonoBehaviour {
 			float step = 1f / this.transform.localScale.x * 5;
 
 			var x = this.transform.localScale.x + (gesture.deltaPinch * Time.deltaTime/step);
-			var y = this.transform.localScale.y + (gesture.deltaPinch * Time.deltaTime/step);
 
 			// Keeps the scale above zero so the figure cannot collapse or invert.
 			x = x < 0.0001f ? 0.0001f : x;
@@ -411,8 +408,7 @@ public class MobileTouch : MonoBehaviour {
 		// direction.z is 0 and the distance becomes infinite.
 		Ray ray = Camera.main.ScreenPointToRay(screenPos);
 		float enter = -(ray.origin.z / ray.direction.z); //共线
-		Vector3 point = ray.GetPoint(enter);
-		return point;
+		return ray.GetPoint(enter);
 		
 	}//GetWorldPos end
 
