@@ -200,7 +200,7 @@ public class MobileTouch : MonoBehaviour {
 			// back on, so only one figure is disabled at a time.
 			if(go != null && go.GetComponent<MobileTouch>() != null) { selectedGameObject = go;
 				selectedGameObject.GetComponent<BoxCollider>().enabled = false;
-				EnableOtherGameObjectersCollider ();
+				EnableOtherGameObjectsCollider ();
 			}
 			
 		} catch {
@@ -365,7 +365,7 @@ public class MobileTouch : MonoBehaviour {
 	/// <summary>
 	/// 使除被触摸地对象，其他对象上地BoxCollider enable
 	/// </summary>
-	private void EnableOtherGameObjectersCollider(){
+	private void EnableOtherGameObjectsCollider(){
 		
 		// Only active objects are returned, so inactive figures keep their collider state.
 		foreach (GameObject gameObject in GameObject.FindObjectsOfType<GameObject>())
@@ -377,7 +377,7 @@ public class MobileTouch : MonoBehaviour {
 			}//if end
 		}//foreach end
 		
-	}//EnableOtherGameObjectersCollider end
+	}//EnableOtherGameObjectsCollider end
 
 	/// <summary>
 	/// Collects every active object that carries this script, excluding those tagged ARMesh. Start
